@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Stuns the player for 2 seconds on the first touch, then disables its own capsule so it works
+/// only once.
+/// </summary>
+public class Stun : MonoBehaviour
+{
+    bool deactive_stunner = false;
+    float stun_time = 2.0f;
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player" && deactive_stunner == false)
+        {
+            Player_Controller player = other.gameObject.GetComponent<Player_Controller>();
+
+            // Touches during an existing stun are ignored without using up this stunner.
+            if (player.GetComponent<Player_Controller>().IsStun() == false)
+            {
+                deactive_stunner = true;
+                // The coroutine runs on this object, so destroying it before the stun ends leaves
+                // the player stunned.
+                StartCoroutine(player.Stun(stun_time));
+                GetComponent<CapsuleCollider>().enabled = false;
+            }
+        }
+    }
+}

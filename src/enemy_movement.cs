@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy that moves up each physics step and removes itself after 300 steps.
+/// </summary>
+public class enemy_movement : MonoBehaviour
+{
+    private Vector3 position;
+    public int speed;
+    private float decay = 300f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    void FixedUpdate()
+    {
+        position = Vector3.up * speed * Time.deltaTime;
+        transform.Translate(position);
+        // Counts physics steps, not seconds.
+        decay--;
+        if(decay <= 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+}
