@@ -58,7 +58,7 @@ public class CheckGround : MonoBehaviour
         {
             if (next_screen != null)
             {
-                if (player.win_text.text != null)
+                if (player.win_text.text != "")
                 {
                     UnityEngine.SceneManagement.SceneManager.LoadScene(next_screen);
                     return;
