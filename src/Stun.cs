@@ -19,9 +19,9 @@ public class Stun : MonoBehaviour
             if (player.GetComponent<Player_Controller>().IsStun() == false)
             {
                 deactive_stunner = true;
-                // The coroutine runs on this object, so destroying it before the stun ends leaves
-                // the player stunned.
-                StartCoroutine(player.Stun(stun_time));
+                // The coroutine runs on the player, so the stun still clears if this object is
+                // destroyed first.
+                player.StartCoroutine(player.Stun(stun_time));
                 GetComponent<CapsuleCollider>().enabled = false;
             }
         }
