@@ -91,7 +91,6 @@ void Until(string scene, string key)
     {
         Step();
     }
-    Input.Hold();
 }
 
 /// <summary>

@@ -39,7 +39,6 @@ namespace UnityEngine.SceneManagement
             if (next != null)
             {
                 Engine.objects.Clear();
-                Engine.destroyed.Clear();
                 active = new Scene { name = next };
                 next = null;
                 sceneLoaded?.Invoke(active, LoadSceneMode.Single);
