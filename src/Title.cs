@@ -45,7 +45,7 @@ public class Title : MonoBehaviour
 
             // Mouse clicks are left to the buttons, so clicking one does not also trigger the
             // any-key load.
-            if (Input.GetMouseButton(0) == false)
+            if (Input.GetMouseButton(0) == false && Input.GetMouseButton(1) == false && Input.GetMouseButton(2) == false)
             {
                 if (Input.anyKey)
                 {
