@@ -39,7 +39,7 @@ for (int step = 1; controller.enabled; step++)
     }
     if (step == 100)
     {
-        Scenes.Find("Stun Pad").SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Scenes.Touch(Scenes.Find("Stun Pad"), player, "OnTriggerEnter");
     }
     Step();
     enemies.UnionWith(Engine.objects.Where(o => o.name.EndsWith("(Clone)")));
@@ -165,11 +165,12 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Delivers the contact Unity's physics reports each step while a trigger overlaps another.
+    /// Delivers the contact Unity's physics reports each step while a trigger overlaps another,
+    /// or the one it reports when they meet or part.
     /// </summary>
-    public static void Touch(GameObject trigger, GameObject other)
+    public static void Touch(GameObject trigger, GameObject other, string message = "OnTriggerStay")
     {
-        trigger.SendMessage("OnTriggerStay", other.GetComponent<Collider>());
+        trigger.SendMessage(message, other.GetComponent<Collider>());
     }
 
     static GameObject Child(string name, GameObject parent)

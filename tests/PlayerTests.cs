@@ -43,7 +43,7 @@ public class PlayerTests
         Assert.Equal(-step, Walk("a"), 0.001f);
         Assert.Equal(-step, Walk("left"), 0.001f);
         Assert.Equal(2 * step, Walk("d", "right"), 0.001f);
-        Scenes.Find("Stun Pad").SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Scenes.Touch(Scenes.Find("Stun Pad"), player, "OnTriggerEnter");
         Assert.Equal(0, Walk("d"));
     }
 
@@ -76,9 +76,9 @@ public class PlayerTests
         Assert.Equal(jump, Push("space"), 0.001f);
         Assert.Equal(jump, Push("up"), 0.001f);
         Assert.Equal(0, Push("s", "down"));
-        Scenes.Find("Stun Pad").SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Scenes.Touch(Scenes.Find("Stun Pad"), player, "OnTriggerEnter");
         Assert.Equal(0, Push("w", "space", "up"));
-        sensor.SendMessage("OnTriggerExit", Scenes.Find("Node 1").GetComponent<Collider>());
+        Scenes.Touch(sensor, Scenes.Find("Node 1"), "OnTriggerExit");
         Assert.False(controller.IsGrounded());
     }
 
@@ -128,7 +128,7 @@ public class PlayerTests
         Player_Controller controller = player.GetComponent<Player_Controller>();
         GameObject pad = Scenes.Find("Stun Pad");
         GameObject enemy = Object.Instantiate(Game.Get<spawner>("Spawner").spawn);
-        void Touch(GameObject stunner) => stunner.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        void Touch(GameObject stunner) => Scenes.Touch(stunner, player, "OnTriggerEnter");
 
         Touch(pad);
         Assert.True(controller.IsStun());
@@ -170,7 +170,7 @@ public class PlayerTests
         Assert.Equal("left_2_a left_2_a left_3_a left_3_a", Frames(4, "a"));
         Assert.Equal("left_3_a left_3_a", Frames(2));
         Assert.Equal(Color.white, Game.Colour(picture));
-        Scenes.Find("Stun Pad").SendMessage("OnTriggerEnter", Scenes.Find("Player").GetComponent<Collider>());
+        Scenes.Touch(Scenes.Find("Stun Pad"), Scenes.Find("Player"), "OnTriggerEnter");
         Game.Steps(1);
         Assert.Equal(Color.red, Game.Colour(picture));
     }
