@@ -26,7 +26,7 @@ public class Player_Controller : MonoBehaviour
     private float last_y;
     public int fallingSpeed;
     /// <summary>
-    /// Counted down but never read by the shown code.
+    /// Counted down but never read.
     /// </summary>
     private int freshly_spawned;
 
