@@ -30,7 +30,7 @@ public class Connector : MonoBehaviour
         {
             if (nodeWatched != null)
             {
-                if (nodeWatched.GetComponent<Node>().isBad == true)
+                if (nodeWatched.isBad == true)
                 {
                     rend.material.SetColor("_Color", Color.black);
                 }
@@ -44,7 +44,7 @@ public class Connector : MonoBehaviour
         {
             if (nodeWatched != null)
             {
-                if (nodeWatched.GetComponent<Node>().isBad == true)
+                if (nodeWatched.isBad == true)
                 {
                     spriteR.sprite = isOff;
                 }
@@ -53,7 +53,7 @@ public class Connector : MonoBehaviour
                     spriteR.sprite = isOn;
                 }
 
-                if (nodeWatched.GetComponent<Node>().decay_timer < -15)
+                if (nodeWatched.decay_timer < -15)
                 {
                     rend.material.SetColor("_Color", Color.red);
                 }

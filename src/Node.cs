@@ -36,7 +36,7 @@ public class Node : MonoBehaviour
             // While locked the timer is held at zero, so decay only starts after unlocking.
             decay_timer = 0f;
 
-            if (nodeWatched.GetComponent<Node>().isBad == false)
+            if (nodeWatched.isBad == false)
             {
                 is_ready = true;
             }

@@ -84,7 +84,7 @@ public class PlayerPicture : MonoBehaviour
             }
         }
 
-        if(player.GetComponent<Player_Controller>().IsStun())
+        if(player.IsStun())
         {
             rend.material.SetColor("_Color", Color.red);
         }

@@ -16,7 +16,7 @@ public class Stun : MonoBehaviour
             Player_Controller player = other.gameObject.GetComponent<Player_Controller>();
 
             // Touches during an existing stun are ignored without using up this stunner.
-            if (player.GetComponent<Player_Controller>().IsStun() == false)
+            if (player.IsStun() == false)
             {
                 deactive_stunner = true;
                 // The coroutine runs on the player, so the stun still clears if this object is
