@@ -20,14 +20,9 @@ public class Title : MonoBehaviour
         // Brief delay so a key still held from the previous scene does not start the game at once.
         timer = 5;
 
-        Button quit = quitButton.GetComponent<Button>();
-        quit.onClick.AddListener(QuitOnClick);
-
-        Button play = playButton.GetComponent<Button>();
-        play.onClick.AddListener(PlayOnClick);
-
-        Button controls = controlsButton.GetComponent<Button>();
-        controls.onClick.AddListener(ControlsOnClick);
+        quitButton.onClick.AddListener(QuitOnClick);
+        playButton.onClick.AddListener(PlayOnClick);
+        controlsButton.onClick.AddListener(ControlsOnClick);
     }
 
     void FixedUpdate()
