@@ -51,8 +51,7 @@ public class Node : MonoBehaviour
                 // Fades orange toward black as the timer goes negative, e.g. at -5 x is -0.5,
                 // giving (0.5, 0.147, -0.5).
                 float x = decay_timer * 0.1f;
-                Color a = new Color(1 + x, 0.647f + x, x);
-                rend.material.SetColor("_Color", a);
+                rend.material.SetColor("_Color", new Color(orange.r + x, orange.g + x, orange.b + x));
             }
 
             if(decay_timer <= -20)
