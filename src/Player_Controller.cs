@@ -15,7 +15,7 @@ public class Player_Controller : MonoBehaviour
     public Text win_text;
     public Text lost_text;
     public Text click_text;
-    // Declares a Vector3 type called position.
+    // Declares a Vector3 type called new_position.
     private Vector3 new_position;
     // Declares an Integer type called speed.
     public int speed;
